@@ -110,12 +110,15 @@ namespace NetDocuments.Client.COM
                 if (File.Exists(request.LocalDocumentPath))
                 {
                     if (string.IsNullOrEmpty(request.DocumentId))
+                    {
                         document = DocumentStore.Create(request.CabinetId, request.ContainerId, request.LocalDocumentPath, request.DocumentName, null, user);
+                    }
                     else
+                    {
                         document = DocumentStore.Find(request.DocumentId, request.DocumentVersion, out version);
-
-                    if (document != null && !string.IsNullOrEmpty(request.DocumentId))
-                        version = document.SetVersion(request.CreateNewVersion ? document.Versions.Count + 1 : version, request.LocalDocumentPath);
+                        if (document != null)
+                            version = document.SetVersion(request.CreateNewVersion ? document.Versions.Count + 1 : version, request.LocalDocumentPath);
+                    }
                 }
 
                 if (document != null)

@@ -21,14 +21,15 @@ namespace ExtensibilityExample.Tests
         public void SignInAgainEndsTheEarlierSession()
         {
             string first = this.Last;
+            string firstLoginId = this.LastValue("LoginId");
             this.Client.AuthorizationExecutor.SendLoginRequest("Tests", "client", "secret", null);
 
             Assert.StartsWith("NdLoginResultEvent", first);
             Assert.Contains("Result - Success", first);
             Assert.Contains($"UserName - {Environment.UserName}", first);
             Assert.StartsWith("LogoutEvent", this.Events[1]);
-            Assert.StartsWith("NdLoginResultEvent", this.Events[2]);
-            Assert.NotEqual(first.Split('\n')[2], this.Events[2].Split('\n')[2]);
+            Assert.StartsWith("NdLoginResultEvent", this.Last);
+            Assert.NotEqual(firstLoginId, this.LastValue("LoginId"));
         }
 
         [Fact]
@@ -52,7 +53,7 @@ namespace ExtensibilityExample.Tests
             string id = this.SavedDocument("Plan.txt", "draft");
             this.Client.ServiceExecutor.SendCheckoutRequest(id, null, false);
 
-            string filePath = this.Last.Split('\n').Single(line => line.StartsWith("FilePath - ")).Substring(11).Trim();
+            string filePath = this.LastValue("FilePath");
             Assert.StartsWith("NdCheckOutResultEvent", this.Last);
             Assert.Contains($"Identifier - {id}", this.Last);
             Assert.Equal("draft", File.ReadAllText(filePath));
@@ -63,7 +64,7 @@ namespace ExtensibilityExample.Tests
         {
             string id = this.SavedDocument("Minutes.txt", "v1");
             this.Client.ServiceExecutor.SendCheckoutRequest(id, null, false);
-            string filePath = this.Last.Split('\n').Single(line => line.StartsWith("FilePath - ")).Substring(11).Trim();
+            string filePath = this.LastValue("FilePath");
             File.WriteAllText(filePath, "v2");
 
             this.Client.ServiceExecutor.SendCheckinRequest(filePath);
@@ -171,12 +172,13 @@ namespace ExtensibilityExample.Tests
         {
             this.Client.ContainerExecutor.SendShowContainerSelectionDialogRequest("Where", "Select", "CAB", Attributes("5", "x"), "/clients/acme", true, null);
             string first = this.Last;
+            string containerId = this.LastValue("ContainerId");
             this.Client.ContainerExecutor.SendShowContainerSelectionDialogRequest("Where", "Select", "CAB", null, "/clients/acme", false, null);
 
             Assert.StartsWith("ContainerSelectionResultEvent", first);
             Assert.Contains("ContainerPath - /clients/acme", first);
             Assert.Contains("ProfileAttributes - 5=x", first);
-            Assert.Equal(first.Split('\n')[3], this.Last.Split('\n')[3]);
+            Assert.Equal(containerId, this.LastValue("ContainerId"));
         }
 
         [Fact]
@@ -187,7 +189,7 @@ namespace ExtensibilityExample.Tests
             Assert.Contains("Result - Cancel", this.Last);
 
             this.Client.ContainerExecutor.SendShowContainerSelectionDialogRequest("Where", "Select", cabinet, Attributes("9", "y"), "/work", false, null);
-            string containerId = this.Last.Split('\n')[3].Replace("ContainerId - ", "").Trim();
+            string containerId = this.LastValue("ContainerId");
             this.Client.ContainerExecutor.SendShowAddFavoriteWorkspaceDialogRequest(cabinet, null);
             Assert.StartsWith("AddFavoriteWorkspaceResultEvent", this.Last);
             Assert.Contains($"WorkspaceId - {containerId}", this.Last);

@@ -24,6 +24,12 @@ namespace ExtensibilityExample.Tests
 
         protected string Last => this.Events.Last();
 
+        /// <summary>The value of the labelled line of the last text block.</summary>
+        protected string LastValue(string label)
+        {
+            return this.Last.Split('\n').Single(line => line.StartsWith(label + " - ")).Substring(label.Length + 3).Trim();
+        }
+
         protected string NewFile(string name, string content)
         {
             string path = Path.Combine(this.Folder, name);
