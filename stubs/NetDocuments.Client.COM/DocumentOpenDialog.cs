@@ -1,7 +1,6 @@
 // Stand-in for the client library's open dialog, which cannot be had here: no window; it answers
 // as a user who takes what the call proposes, from the in-memory document store.
 using System;
-using System.IO;
 using System.Linq;
 using NetDocuments.Client.COM.Interfaces;
 
@@ -20,7 +19,7 @@ namespace NetDocuments.Client.COM
             Document document = DocumentStore.FindAll(navigationPath, fileTypes).FirstOrDefault();
             if (document != null)
             {
-                arg.FilePath = document.Write(document.Versions.Count, Path.Combine(DocumentStore.WorkFolder, document.Id));
+                arg.FilePath = document.Write(document.Versions.Count, document.WorkingFolder);
                 arg.Succeed(document.Info(document.Versions.Count));
             }
 

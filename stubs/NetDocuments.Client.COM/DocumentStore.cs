@@ -21,6 +21,9 @@ namespace NetDocuments.Client.COM
 
         public string FileName => string.IsNullOrEmpty(Extension) ? Name : Name + "." + Extension;
 
+        /// <summary>Where the document's checked-out and opened copies are written.</summary>
+        public string WorkingFolder => Path.Combine(DocumentStore.WorkFolder, Id);
+
         public int AddVersion(string file)
         {
             return SetVersion(Versions.Count + 1, file);
@@ -73,7 +76,7 @@ namespace NetDocuments.Client.COM
         private static readonly Dictionary<string, Document> documents = new Dictionary<string, Document>();
         private static readonly Dictionary<string, Document> localCopies = new Dictionary<string, Document>();
 
-        /// <summary>Where checked-out and opened documents are written.</summary>
+        /// <summary>The folder of the documents' working folders.</summary>
         public static readonly string WorkFolder = Path.Combine(Path.GetTempPath(), "NetDocuments.Client.COM");
 
         /// <summary>A new document whose first version is the file's content; name and extension default to the file's.</summary>

@@ -62,7 +62,7 @@ namespace NetDocuments.Client.COM
             Document document = DocumentStore.Find(id, version, out found);
             if (document != null)
             {
-                arg.FilePath = document.Write(found, Path.Combine(DocumentStore.WorkFolder, document.Id));
+                arg.FilePath = document.Write(found, document.WorkingFolder);
                 document.CheckedOut = true;
                 DocumentStore.SetLocalCopy(arg.FilePath, document);
                 arg.Succeed(document.Info(found));
