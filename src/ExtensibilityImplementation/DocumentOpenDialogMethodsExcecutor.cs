@@ -21,9 +21,8 @@ namespace ExtensibilityExample.ExtensibilityImplementation
 
         public DocumentOpenDialogMethodsExcecutor(object documentOpenCom)
         {
-            // The cast goes through dynamic because the COM object is only known as object here;
-            // it throws if the object does not implement IDocumentOpenDialog.
-            this.documentOpenDialog = (IDocumentOpenDialog)(dynamic)documentOpenCom;
+            // The cast throws if the object does not implement IDocumentOpenDialog.
+            this.documentOpenDialog = (IDocumentOpenDialog)documentOpenCom;
         }
 
         #endregion Constructors

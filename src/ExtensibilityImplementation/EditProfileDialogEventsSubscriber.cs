@@ -18,12 +18,8 @@ namespace ExtensibilityExample.ExtensibilityImplementation
         public EditProfileDialogEventsSubscriber(dynamic comObject)
         {
             this.comObject = comObject;
-            // The method group is put in a typed Action first because a dynamic += needs a
-            // concrete delegate type, not a bare method group.
-            Action<object, IEditProfileEventArg> handler = EditProfileResultEvent;
-            
             //This is the way for subscribe on events in dynamic .net object
-            comObject.EditProfileResultEvent += handler;
+            comObject.EditProfileResultEvent += new Action<object, IEditProfileEventArg>(EditProfileResultEvent);
         }
 
         private void RaiseEventAreaDataChanged(string data)

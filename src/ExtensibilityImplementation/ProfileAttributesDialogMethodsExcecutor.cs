@@ -43,7 +43,7 @@ namespace ExtensibilityExample.ExtensibilityImplementation
         /// By default profile templates are hidden, only workspace-organizing attributes are
         /// offered and no parent window is passed; the last argument to Show is always true.
         /// </summary>
-        public void SendShowRequest(string cabinetId, IProfileAttributesCollection attributes, bool showProfileTemplates = default(bool), bool workspaceOrganizingAttributesOnly = true, object parentWindowHandle = null)
+        public void SendShowRequest(string cabinetId, IProfileAttributesCollection attributes, bool showProfileTemplates = false, bool workspaceOrganizingAttributesOnly = true, object parentWindowHandle = null)
         {
             ExecuteExtensibilityMethod(() => profileAttributesDialog.Show(cabinetId, attributes, showProfileTemplates, workspaceOrganizingAttributesOnly, parentWindowHandle, true));
         }
