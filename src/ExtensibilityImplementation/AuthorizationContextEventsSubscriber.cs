@@ -80,12 +80,12 @@ namespace ExtensibilityExample.ExtensibilityImplementation
 
       private void LogoutEvent(object sender, ILogoutEventArg arg)
       {
-         StringBuilder loginResultEventData = new StringBuilder();
+         StringBuilder logoutEventData = new StringBuilder();
 
-         loginResultEventData.AppendLine("LogoutEvent");
-         loginResultEventData.AppendLine(EVENT_SEPARATOR);
+         logoutEventData.AppendLine("LogoutEvent");
+         logoutEventData.AppendLine(EVENT_SEPARATOR);
 
-         this.RaiseEventAreaDataChanged(loginResultEventData.ToString());
+         this.RaiseEventAreaDataChanged(logoutEventData.ToString());
 
          this.RaiseObjectStateChange();
       }

@@ -13,11 +13,11 @@ namespace ExtensibilityExample.ExtensibilityImplementation
         private const string EXTENSIBILITY_ERROR_MESSAGE_TITLE = "Extensibility error";
         private IContainersDialog containerDialog;
 
-        public ContainerDialogMethodsExcecutor(dynamic documentOpenCom)
+        public ContainerDialogMethodsExcecutor(dynamic containerDialogCom)
         {
             // The cast throws if the COM object lacks IContainersDialog; this happens outside the
             // error handler, so it reaches the constructor's caller.
-            this.containerDialog = (IContainersDialog)documentOpenCom;
+            this.containerDialog = (IContainersDialog)containerDialogCom;
         }
 
         private void ExecuteExtensibilityMethod(Action executeAction)

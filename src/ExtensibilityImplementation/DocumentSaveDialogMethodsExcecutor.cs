@@ -16,11 +16,11 @@ namespace ExtensibilityExample.ExtensibilityImplementation
 
         private IDocumentSaveDialog documentSaveDialog;
 
-        public DocumentSaveDialogMethodsExcecutor(dynamic documentOpenCom)
+        public DocumentSaveDialogMethodsExcecutor(dynamic documentSaveCom)
         {
             // The cast runs at construction, so an object that does not implement
             // IDocumentSaveDialog fails here, outside the message-box handling.
-            this.documentSaveDialog = (IDocumentSaveDialog)documentOpenCom;
+            this.documentSaveDialog = (IDocumentSaveDialog)documentSaveCom;
         }
 
         /// <summary>
