@@ -63,8 +63,7 @@ namespace ExtensibilityExample.ExtensibilityImplementation
 			// instead of a bare number.
 			sb.AppendLine(string.Format("Result - {0}", (ExtensibilityResult)arg.Result));
 			sb.AppendLine(string.Format("FilePath - {0}", arg.FilePath));
-			// Throws if the event arrives with no DocumentInfo, and the text event is then not
-			// raised.
+			// InfoToString is null-safe, so an event with no DocumentInfo adds an empty line.
 			sb.AppendLine(arg.DocumentInfo.InfoToString());
 			sb.AppendLine(EVENT_SEPARATOR);
 

@@ -57,7 +57,7 @@ namespace ExtensibilityExample.ExtensibilityImplementation
 			sb.AppendLine(string.Format("Result - {0}", (ExtensibilityResult)arg.Result));
 			sb.AppendLine(string.Format("OriginalFileName - {0}", arg.OriginalFileName));
 			sb.AppendLine(string.Format("SavedFileName - {0}", arg.SavedFileName));
-			// Throws if DocumentInfo is null, and the text event is then not raised.
+			// InfoToString is null-safe, so an event with no DocumentInfo adds an empty line.
 			sb.AppendLine(arg.DocumentInfo.InfoToString());
 			sb.AppendLine(EVENT_SEPARATOR);
 

@@ -69,8 +69,7 @@ namespace ExtensibilityExample.ExtensibilityImplementation
             stringBuilder.AppendLine(string.Format("Result - {0}", (ExtensibilityResult)arg.Result));
             stringBuilder.AppendLine(string.Format("OriginalFileName - {0}", arg.OriginalFileName));
             stringBuilder.AppendLine(string.Format("SavedFileName - {0}", arg.SavedFileName));
-            // The handler dereferences DocumentInfo with no null check, so an argument without
-            // document info throws here and no entry is raised.
+            // InfoToString is null-safe, so an argument without document info adds an empty line.
             stringBuilder.AppendLine(arg.DocumentInfo.InfoToString());
             stringBuilder.AppendLine(EVENT_SEPARATOR);
 

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ExtensibilityExample.Tests
 {
-    /// <summary>Jobs 1 to 15 of the program, one each, through the executors and subscribers.</summary>
+    /// <summary>The program's calls, one test each, through the executors and subscribers.</summary>
     public class JobTests : SignedInClient
     {
         private static ProfileAttributesCollection Attributes(params string[] idsAndValues)
